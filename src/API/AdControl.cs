@@ -149,6 +149,16 @@ namespace PrideDex.Unity.AdControl2.API
             return adc.getSourceNames();
         }
 
+        public bool requestAdFromSource(string source)
+        {
+            return adc.requestAdFromSource(source);
+        }
+
+        public bool displayAdFromSource(string source)
+        {
+            return adc.displayAdFromSource(source);
+        }
+
         /// <summary>
         /// The listener methods are implemented explicitly so game code cannot raise these events
         /// itself; only the client holding this object as IAdControl2Listener can.

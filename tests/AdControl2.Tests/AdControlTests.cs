@@ -100,9 +100,16 @@ namespace AdControl2.Tests
         [Theory]
         [InlineData(AdControlPlatforms.Android)]
         [InlineData(AdControlPlatforms.iOS)]
-        public void adSourcesAreListed(AdControlPlatforms platform)
+        public void adsComeFromANamedSource(AdControlPlatforms platform)
         {
-            Assert.Equal("admob,unityads", started(platform).ads.getSourceNames());
+            Game game = started(platform);
+            Assert.Equal("admob,unityads", game.ads.getSourceNames());
+            Assert.True(game.ads.requestAdFromSource("unityads"));
+            Assert.False(game.ads.requestAdFromSource("mopub"));
+            Assert.False(game.ads.displayAdFromSource("mopub"));
+            Assert.True(game.ads.displayAdFromSource("unityads"));
+            Assert.Equal(new[] { "requestSuccess", "requestError", "requestError", "logAdData {\"type\":\"interstitial\",\"source\":\"unityads\",\"test\":false}", "adCrashData unityads last_ad_net", "adDismissed" }, game.events);
+            Assert.Equal("unityads", game.ads.getLastAdNets());
         }
 
         [Theory]

@@ -33,6 +33,8 @@ namespace AdControl2.Tests
                 Assert.False(ads.displayAd());
                 Assert.False(ads.isRewardedAdAvailable());
                 Assert.False(ads.displayRewardedAd());
+                Assert.False(ads.requestAdFromSource("admob"));
+                Assert.False(ads.displayAdFromSource("admob"));
                 Assert.Equal(new[] { "", "", "", "", "" }, new[] { ads.getLastAdNets(), ads.getVersion(), ads.getGender(), ads.getAgeRange(), ads.getSourceNames() });
                 Assert.Equal("male", ads.getAdparamString("gender", "male"));
                 Assert.Equal(7, ads.getAdparamInt("maxAds", 7));
