@@ -306,9 +306,11 @@ char *GetACSourceNames(void)
 
 int RequestAdFromSource(const char *source)
 {
+	int found = listed(source);
+
 	logCall("RequestAdFromSource %s", source);
-	fire(listed(source) ? requestSuccess : requestError);
-	return listed(source);
+	fire(found ? requestSuccess : requestError);
+	return found;
 }
 
 int DisplayAdFromSource(const char *source)
