@@ -96,11 +96,12 @@ namespace com.pridedex.advertising
                 listener.Invoke("adDisplayTimeout", new object[0]);
                 return false;
             }
-            if (sources().Length == 0)
+            string[] names = sources();
+            if (names.Length == 0)
             {
                 return false;
             }
-            show(type, sources()[0]);
+            show(type, names[0]);
             return true;
         }
 
