@@ -24,57 +24,48 @@ namespace PrideDex.Unity.AdControl2.Android
 
         public bool displayAd()
         {
-            bool result = adControl.Call<bool>("displayAd");
-            return result;
+            return adControl.Call<bool>("displayAd");
         }
 
         public bool displayRewardedAd()
         {
-            bool result = adControl.Call<bool>("displayRewardedAd");
-            return result;
+            return adControl.Call<bool>("displayRewardedAd");
         }
 
         public bool isRewardedAdAvailable()
         {
-            bool result = adControl.Call<bool>("isRewardedAdAvailable");
-            return result;
+            return adControl.Call<bool>("isRewardedAdAvailable");
         }
 
         public string getLastAdNets()
         {
-            string value = adControl.Call<string>("getLastAdNets");
-            return value;
+            return adControl.Call<string>("getLastAdNets");
         }
 
         public string getVersion()
         {
-            string value = adControl.Call<string>("getVersion");
-            return value;
+            return adControl.Call<string>("getVersion");
         }
 
         public string getAdparamString(string key, string defaultValue)
         {
-            string value = adControl.Call<string>("getAdparamString", key, defaultValue);
-            return value;
+            return adControl.Call<string>("getAdparamString", key, defaultValue);
         }
 
         public int getAdparamInt(string key, int defaultValue)
         {
             // The default is passed to Java, which decides what to return for a missing key.
-            int value = adControl.Call<int>("getAdparamInt", key, defaultValue);
-            return value;
+            return adControl.Call<int>("getAdparamInt", key, defaultValue);
         }
 
         public bool getAdparamBool(string key, bool defaultValue)
         {
-            bool value = adControl.Call<bool>("getAdparamBool", key, defaultValue);
-            return value;
+            return adControl.Call<bool>("getAdparamBool", key, defaultValue);
         }
 
         public string getAdparamArray(string key, string defaultValue)
         {
-            string value = adControl.Call<string>("getAdparamArray", key, defaultValue);
-            return value;
+            return adControl.Call<string>("getAdparamArray", key, defaultValue);
         }
 
         public void setSound(bool sound)
@@ -97,26 +88,22 @@ namespace PrideDex.Unity.AdControl2.Android
 
         public bool isAdDisplaying()
         {
-            bool value = adControl.Call<bool>("isAdDisplaying");
-            return value;
+            return adControl.Call<bool>("isAdDisplaying");
         }
 
         public bool isTimeForAd()
         {
-            bool value = adControl.Call<bool>("isTimeForAd");
-            return value;
+            return adControl.Call<bool>("isTimeForAd");
         }
 
         public string getGender()
         {
-            string value = adControl.Call<string>("getGender");
-            return value;
+            return adControl.Call<string>("getGender");
         }
 
         public string getAgeRange()
         {
-            string value = adControl.Call<string>("getAgeRange");
-            return value;
+            return adControl.Call<string>("getAgeRange");
         }
 
         public void showBanner(MWBannerAdPosition position)
@@ -146,20 +133,17 @@ namespace PrideDex.Unity.AdControl2.Android
 
         public string getSourceNames()
         {
-            string value = adControl.Call<string>("getSourceNames");
-            return value;
+            return adControl.Call<string>("getSourceNames");
         }
 
         public bool requestAdFromSource(string source)
         {
-            bool value = adControl.Call<bool>("requestAdFromSource", source);
-            return value;
+            return adControl.Call<bool>("requestAdFromSource", source);
         }
 
         public bool displayAdFromSource(string source)
         {
-            bool value = adControl.Call<bool>("displayAdFromSource", source);
-            return value;
+            return adControl.Call<bool>("displayAdFromSource", source);
         }
     }
 }
