@@ -189,8 +189,7 @@ namespace PrideDex.Unity.AdControl2.API
         /// </summary>
         void IAdControl2Listener.FireAdCrashData(string value, string key)
         {
-            var eventArgs = new AdCrashDataEventArgs(value, key);
-            adCrashData(this, eventArgs);
+            adCrashData(this, new AdCrashDataEventArgs(value, key));
         }
 
         /// <summary>
@@ -198,8 +197,7 @@ namespace PrideDex.Unity.AdControl2.API
         /// </summary>
         void IAdControl2Listener.FireLogAdData(string json)
         {
-            var eventArgs = new AdDataEventArgs(json);
-            logAdData(this, eventArgs);
+            logAdData(this, new AdDataEventArgs(json));
         }
 
         void IAdControl2Listener.FireRequestError()
