@@ -153,7 +153,7 @@ namespace PrideDex.Unity.AdControl2.iOS
 
 		#endregion
 
-		private readonly IAdControl2Listener adControllistener;
+		private readonly IAdControl2Listener adControlListener;
 
 		/// <summary>
 		/// Static because native callbacks are static methods and need a way back to the listener;
@@ -166,7 +166,7 @@ namespace PrideDex.Unity.AdControl2.iOS
 			// Set before starting the native side so a callback fired during start-up finds an
 			// instance.
 			instance = this;
-			adControllistener = listener;
+			adControlListener = listener;
 
 			// Native start-up happens before callbacks are registered, so any event raised inside
 			// StartAdControl is not delivered through these delegates.
@@ -307,49 +307,49 @@ namespace PrideDex.Unity.AdControl2.iOS
 		[MonoPInvokeCallback(typeof(ADCadDismissedCallback))]
 		private static void adDismissed()
 		{
-			instance.adControllistener.FireAdDismissed();
+			instance.adControlListener.FireAdDismissed();
 		}
 
 		[MonoPInvokeCallback(typeof(ADCadRewardedCallback))]
 		private static void adRewarded()
 		{
-			instance.adControllistener.FireAdRewarded();
+			instance.adControlListener.FireAdRewarded();
 		}
 
 		[MonoPInvokeCallback(typeof(ADCadParamsReadyCallback))]
 		private static void adParamsReady()
 		{
-			instance.adControllistener.FireAdParamsReady();
+			instance.adControlListener.FireAdParamsReady();
 		}
 
 		[MonoPInvokeCallback(typeof(ADCadDisplayTimeoutCallback))]
 		private static void adDisplayTimeout()
 		{
-			instance.adControllistener.FireAdDisplayTimeout();
+			instance.adControlListener.FireAdDisplayTimeout();
 		}
 
 		[MonoPInvokeCallback(typeof(ADCadCrashDataCallback))]
 		private static void adCrashData(string value, string key)
 		{
-			instance.adControllistener.FireAdCrashData(value, key);
+			instance.adControlListener.FireAdCrashData(value, key);
 		}
 
 		[MonoPInvokeCallback(typeof(ADCadLogDataCallback))]
 		private static void adLogData(string json)
 		{ 
-			instance.adControllistener.FireLogAdData(json);
+			instance.adControlListener.FireLogAdData(json);
 		}
 
 		[MonoPInvokeCallback(typeof(ADCrequestErrorCallback))]
 		private static void requestError()
 		{ 
-			instance.adControllistener.FireRequestError();
+			instance.adControlListener.FireRequestError();
 		}
 
 		[MonoPInvokeCallback(typeof(ADCrequestSuccessCallback))]
 		private static void requestSuccess()
 		{ 
-			instance.adControllistener.FireRequestSuccess();
+			instance.adControlListener.FireRequestSuccess();
 		}
 	}
 }
